@@ -5,7 +5,7 @@ rm -f src/ErrorLog.txt
 setsid bash start.sh > /tmp/pledge-start.log 2>&1 &
 trap "kill -- -$! 2>/dev/null" EXIT
 url=http://127.0.0.1:8080/PledgeCDSLResponse.aspx
-for i in $(seq 90); do [ "$(curl -s -o /dev/null -w '%{http_code}' $url)" = 200 ] && break; sleep 2; done
+for i in $(seq 150); do [ "$(curl -s -o /dev/null -w '%{http_code}' $url)" = 200 ] && break; sleep 2; done
 passed=0 failed=0
 ok() { if [ $? = 0 ]; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAILED: $1"; fi; }
 post() { out=$(curl -s $url "$@" | sed 's/&quot;/"/g'); }
