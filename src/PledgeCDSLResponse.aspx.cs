@@ -73,7 +73,7 @@ public class PledgeCDSLResponse : System.Web.UI.Page
             // indexer then gives null and Convert.ToString turns it into an empty string.
             plResp.reqId = Convert.ToString(frmColl["reqid"]); 
             strMessage = "Your Pledge request is failed due to some error, Kindly contact the Administrator";
-            ErrorLog.WriteLog("PledgeCDSLResponse.aspx", "CDSL Pledge Response Exceeption: ", ex.Message.ToString());
+            ErrorLog.WriteLog("PledgeCDSLResponse.aspx", "CDSL Pledge Response Exceeption: ", ex.Message);
         }       
 
     }
@@ -100,7 +100,7 @@ public class PledgeCDSLResponse : System.Web.UI.Page
         catch (Exception ex)
         {
             // A failure on one row is only logged, so the rest of the grid still binds.
-            ErrorLog.WriteLog("PledgeCDSLResponse.aspx", "grdResp_RowDataBound ", ex.Message.ToString());
+            ErrorLog.WriteLog("PledgeCDSLResponse.aspx", "grdResp_RowDataBound ", ex.Message);
         }
     }
 }
