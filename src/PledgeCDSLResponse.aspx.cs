@@ -25,8 +25,7 @@ public class PledgeCDSLResponse : System.Web.UI.Page
     protected void Page_Load(object sender, System.EventArgs e)
     {
         
-        Dictionary<String, String> dcErrorCodes =new Dictionary<string, string>();
-        dcErrorCodes = (Dictionary<String, String>)System.Web.HttpContext.Current.Cache["PledgeCDSLErrorCodes"];        
+        Dictionary<String, String> dcErrorCodes = (Dictionary<String, String>)System.Web.HttpContext.Current.Cache["PledgeCDSLErrorCodes"];        
         NameValueCollection frmColl = new NameValueCollection();
         PledgeProcess.CDSLPledgeResponse plResp = new PledgeProcess.CDSLPledgeResponse();
         try
