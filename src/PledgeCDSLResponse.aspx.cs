@@ -68,8 +68,8 @@ public class PledgeCDSLResponse : System.Web.UI.Page
         {
             plResp.status = "Failure";
             plResp.depository = Constants.C_S_CDSL;
-            // If the failure happens before the form is copied, frmColl is still empty. The
-            // indexer then gives null and Convert.ToString turns it into an empty string.
+            // If the failure happens before the form is copied, frmColl is still empty and the
+            // indexer gives null.
             plResp.reqId = Convert.ToString(frmColl["reqid"]); 
             strMessage = "Your Pledge request is failed due to some error, Kindly contact the Administrator";
             ErrorLog.WriteLog("PledgeCDSLResponse.aspx", "CDSL Pledge Response Exceeption: ", ex.Message);
